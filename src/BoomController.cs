@@ -22,6 +22,7 @@ public class BoomController : MonoBehaviour
         // Random.Range on floats treats both ends as inclusive, so the fuse can be exactly 5.1
         // seconds.
         Invoke("BoomExploder", Random.Range(4.2f, 5.1f));
+        GameManager.GetInstance().AllBoom.Add(gameObject);
         
             if (!GameManager.GetInstance().isHard)
             {

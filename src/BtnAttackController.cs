@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Turns a touch on this object into a player attack; listens only while enabled so a disabled

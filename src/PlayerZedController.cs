@@ -6,7 +6,7 @@ using Spine;
 using Spine.Unity;
 using DG.Tweening;
 
-public class PlayerZedController : MonoBehaviour
+public class PlayerZedController : PlayerController
 {
 	private SkeletonAnimation skeletonAnimationHead;
 	private readonly string[] AnimationName = { "dung im", "hit", "walk", "attack 1", "attack 2", "attack 3", "attack 4", "skill 1", "skill 2", "attack 5", "die", "Slide" };
@@ -161,7 +161,7 @@ public class PlayerZedController : MonoBehaviour
 	/// <summary>
 	/// Clearing isComplete is what lets the next combo stage play once a "chuyen" event arrives.
 	/// </summary>
-	public void OnclickAttack()
+	public override void OnclickAttack()
 	{
 		attack = true;
 		isComplete = false;

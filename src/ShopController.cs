@@ -450,7 +450,7 @@ public class ShopController : MonoBehaviour {
                     break;
             }
         }
-        if (GameManager.GetInstance().Tutorial == 3 && GameManager.GetInstance().TotalCoin > 9000 && tutorialShop == 0) {
+        if (GameManager.GetInstance().Tutorial == 3 && GameManager.GetInstance().TotalCoin >= 9000 && tutorialShop == 0) {
             tutorialShop++;
             HandTutorial[4].SetActive(false);
             HandTutorial[5].SetActive(true);
