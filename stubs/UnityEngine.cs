@@ -101,7 +101,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
             {
                 MethodInfo m = Engine.FindMethod(b.GetType(), methodName);
-                if (m != null) m.Invoke(b, m.GetParameters().Length == 1 ? new[] { value } : null);
+                if (m != null) Engine.Call(m, b, m.GetParameters().Length == 1 ? new[] { value } : null);
             }
         }
 
@@ -365,7 +365,7 @@ namespace UnityEngine
             foreach (var inv in invokes.Where(i => i.due <= time).ToList())
             {
                 invokes.Remove(inv);
-                if (!inv.owner.destroyed) FindMethod(inv.owner.GetType(), inv.method).Invoke(inv.owner, null);
+                if (!inv.owner.destroyed) Call(FindMethod(inv.owner.GetType(), inv.method), inv.owner, null);
             }
             foreach (Routine r in routines.Where(r => r.resumeAt <= time && r.frame < frame).ToList())
             {
@@ -413,7 +413,7 @@ namespace UnityEngine
 
         static void Broadcast(string method, params object[] args)
         {
-            foreach (MonoBehaviour b in Behaviours()) FindMethod(b.GetType(), method)?.Invoke(b, args.Length == 0 ? null : args);
+            foreach (MonoBehaviour b in Behaviours()) Call(FindMethod(b.GetType(), method), b, args.Length == 0 ? null : args);
         }
 
         static List<MonoBehaviour> Behaviours() { return objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList(); }
@@ -493,7 +493,14 @@ namespace UnityEngine
             if (!go.destroyed) go.SendMessage(method, arg);
         }
 
-        static void Call(MonoBehaviour b, string method) { FindMethod(b.GetType(), method)?.Invoke(b, null); }
+        static void Call(MonoBehaviour b, string method) { Call(FindMethod(b.GetType(), method), b, null); }
+
+        /// <summary>Calls a script's method; as in Unity, an exception is logged and the frame goes on.</summary>
+        internal static void Call(MethodInfo m, MonoBehaviour b, object[] args)
+        {
+            try { m?.Invoke(b, args); }
+            catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); }
+        }
 
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static MethodInfo FindMethod(Type type, string name)

@@ -24,4 +24,18 @@ static class World
     }
 
     public static GameManager Game { get { return GameManager.GetInstance(); } }
+
+    /// <summary>Loads a scene as the example does and runs its first frame.</summary>
+    public static void Start(string scene)
+    {
+        Engine.sceneBuilder = Scenes.Build;
+        Application.LoadLevel(scene);
+        Engine.Step(1f / 60);
+        Engine.Step(1f / 60);
+    }
+
+    /// <summary>A finger's tap on a button; false where it takes none.</summary>
+    public static bool Tap(string name) { return GameObject.Find(name).GetComponent<tk2dUIItem>().Click(); }
+
+    public static bool Shown(string name) { return GameObject.Find(name) != null; }
 }
