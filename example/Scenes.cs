@@ -168,7 +168,7 @@ public static class Scenes
         }).ToArray();
         shop.DemoTable = Button("btn-demo-table", shop, "onClickDemoTable");
         shop.SpriteMax = Objs("max", 10, null, false);
-        shop.CoinMax = Objs("upgrade-cost", 10);
+        shop.CoinMax = Objs("cost-coin", 10);
         shop.texhMeshTotalCoin = Text("coin");
         shop.texhMeshHealth = Text("health");
         shop.texhMeshHealthMax = Text("big-health");

@@ -65,10 +65,9 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 
     public void Purchase(string SKU)
     {
-        bool paid = pays && products.Contains(SKU);
-        if (paid) purchased.Add(SKU);
-        Console.WriteLine("[billing] purchase " + SKU + (paid ? ": paid" : ": not paid"));
-        ActionProductPurchased?.Invoke(new BillingResult { isSuccess = paid, purchase = new GooglePurchaseTemplate { SKU = SKU } });
+        if (pays) purchased.Add(SKU);
+        Console.WriteLine("[billing] purchase " + SKU + (pays ? ": paid" : ": not paid"));
+        ActionProductPurchased?.Invoke(new BillingResult { isSuccess = pays, purchase = new GooglePurchaseTemplate { SKU = SKU } });
     }
 
     public void Consume(string SKU)
