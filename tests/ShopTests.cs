@@ -72,6 +72,7 @@ public class ShopTests
         Assert.Equal(-1, World.Game.levelUpgrade[2]);
         Assert.True(World.Shown("golds") && !World.Shown("weapons"));
         World.Tap("upweapon");
+        World.Tap("content-item1");
         World.Tap("Upgradebtn");
         World.Tap("btnUpgrade");
         Assert.True(World.Shown("golds") && World.Game.levelUpgrade[0] == 0);
