@@ -86,7 +86,7 @@ namespace DG.Tweening
     }
 
     /// <summary>The hidden object whose Update advances every tween.</summary>
-    public class DOTweenComponent : MonoBehaviour
+    internal class DOTweenComponent : MonoBehaviour
     {
         static DOTweenComponent instance;
         readonly List<Tween> tweens = new List<Tween>();

@@ -21,7 +21,7 @@ public static class ES2
     public static void Save<T>(T data, string key)
     {
         Dictionary<string, string> all = Read();
-        all[key] = data is int[] array ? string.Join(",", array) : Convert.ToString(data);
+        all[key] = data is int[] array ? string.Join(",", array) : Convert.ToString(data, System.Globalization.CultureInfo.InvariantCulture);
         Directory.CreateDirectory(Application.persistentDataPath);
         File.WriteAllLines(FilePath, all.Select(p => p.Key + "=" + p.Value));
     }

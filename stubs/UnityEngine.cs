@@ -181,10 +181,16 @@ namespace UnityEngine
         public Quaternion rotation = Quaternion.identity;
 
         public Vector3 localPosition { get { return local; } set { local = value; } }
+        /// <summary>The parent's scale mirrors and stretches the local offset, as a negative x scale turns a character.</summary>
         public Vector3 position
         {
-            get { return _parent == null ? local : _parent.position + local; }
-            set { local = _parent == null ? value : value - _parent.position; }
+            get { return _parent == null ? local : _parent.position + Scaled(local, _parent.lossyScale, false); }
+            set { local = _parent == null ? value : Scaled(value - _parent.position, _parent.lossyScale, true); }
+        }
+        Vector3 lossyScale { get { return _parent == null ? localScale : Scaled(localScale, _parent.lossyScale, false); } }
+        static Vector3 Scaled(Vector3 v, Vector3 s, bool inverse)
+        {
+            return inverse ? new Vector3(v.x / s.x, v.y / s.y, v.z / s.z) : new Vector3(v.x * s.x, v.y * s.y, v.z * s.z);
         }
         public Transform parent
         {
