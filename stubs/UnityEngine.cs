@@ -33,12 +33,11 @@ namespace UnityEngine
         }
         public static void DontDestroyOnLoad(Object obj)
         {
-            GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-            go.keep = true;
+            ((GameObject)obj).keep = true;
         }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            GameObject source = original as GameObject ?? ((Component)original).gameObject;
+            var source = (GameObject)original;
             var map = new Dictionary<Object, Object>();
             GameObject clone = source.CloneInto(map, null);
             foreach (Object o in map.Values) (o as Component)?.Remap(map);
@@ -46,7 +45,7 @@ namespace UnityEngine
             clone.transform.rotation = rotation;
             clone.activeSelf = source.activeSelf;
             Engine.Wake(clone);
-            return original is GameObject ? clone : map[original];
+            return clone;
         }
     }
 
@@ -440,22 +439,14 @@ namespace UnityEngine
 
         static void Kill(Object obj)
         {
-            if (obj.destroyed) return;
-            if (obj is GameObject go)
-            {
-                foreach (Transform child in go.transform.children.ToList()) Kill(child.gameObject);
-                go.activeSelf = false;
-                Wake(go);
-                foreach (Component c in go.components) c.destroyed = true;
-                go.destroyed = true;
-                objects.Remove(go);
-            }
-            else if (obj is Component c)
-            {
-                c.destroyed = true;
-                c.gameObject.components.Remove(c);
-                if (c is MonoBehaviour b && b.isOn) { b.isOn = false; Call(b, "OnDisable"); }
-            }
+            var go = (GameObject)obj;
+            if (go.destroyed) return;
+            foreach (Transform child in go.transform.children.ToList()) Kill(child.gameObject);
+            go.activeSelf = false;
+            Wake(go);
+            foreach (Component c in go.components) c.destroyed = true;
+            go.destroyed = true;
+            objects.Remove(go);
         }
 
         internal static void Resume(Routine r)
