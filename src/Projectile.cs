@@ -17,7 +17,7 @@ public class Projectile : MonoBehaviour
 	private float distance;
 	private int dameMaxCross, dameCrossFire, dameKatana, dameMaxKatana, dameCloud, dameMaxCloud, damePike, dameMaxPike, dameZed, dameMaxZed, dameBullet1Boss, dameBullet2Boss;
 	private int[] damageNormal = { 25, 50, 75, 100, 125, 150, 175, 200, 225, 250, 275, 300, 325, 350, 375, 400, 425, 450, 475, 600, 630, 680, 710, 770, 850, 930, 960,
-	990, 1020, 1050, 1100, 1150, 1200, 1300, 1400, 1500, 1600, 1700, 1800, 1900, 2000,2100,2200,2300,2400,2500,2600,2700,2800,2900, 3000, 3400, 3500 ,3600,3700,3800,4000,4200,4400,4700,5000,5500,6000,6500,7000,7500,8000,8500,9000,9500,10500,11000,11300,11500,11800,12200,12600,13100,13600,14100,14600,15200,15800,16200,16800,16400,17000,17800,18600,20000 };
+	990, 1020, 1050, 1100, 1150, 1200, 1300, 1400, 1500, 1600, 1700, 1800, 1900, 2000,2100,2200,2300,2400,2500,2600,2700,2800,2900, 3000, 3400, 3500 ,3600,3700,3800,4000,4200,4400,4700,5000,5500,6000,6500,7000,7500,8000,8500,9000,9500,10500,11000,11300,11500,11800,12200,12600,13100,13600,14100,14600,15200,15800,16200,16400,16800,17000,17800,18600,20000 };
 	private int[] dameCross = { 16000, 20000, 25000, 32000, 40000, 50000 };
 	private int[] dameBulletKatana = { 4000, 5000, 6500, 8000, 10000,12000 };
 	private int[] dameBulletCloud = { 7500, 9000, 12500, 14000, 17000,20000 };
@@ -194,9 +194,10 @@ public class Projectile : MonoBehaviour
 			switch (TypeOfBullet)
 			{
 				case 1:
-					// A katana shot sticks where it lands a platform, because physics stops moving
-					// a kinematic body.
+					// A katana shot sticks where it lands a platform: a kinematic body keeps its
+					// velocity, so that is zeroed too.
 					GetComponent<Rigidbody2D>().isKinematic = true;
+					GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 					break;
 				case 10:
 					// Types 10 and 11 burst on platforms, dealing double cross damage within 2

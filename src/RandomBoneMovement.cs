@@ -33,7 +33,7 @@ public class BoneMovementData
 		velocity = Random.Range (0.1f, 0.2f);
 		
 		angleCos = Mathf.Cos (angle);
-		angleTan = Mathf.Tan (velocity);
+		angleTan = Mathf.Tan (angle);
 		
 		// This is the quadratic term -g/(2v²cos²θ). With v = 0.1 and θ = 0, it gives -7/0.02 =
 		// -350. It grows without bound as θ nears π/2.

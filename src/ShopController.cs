@@ -536,7 +536,7 @@ public class ShopController : MonoBehaviour {
         #region Audio Play
         AudioController.Instance.SoundButtonAllGame();
         #endregion
-        if (GameManager.GetInstance().levelUpgrade[id] < 5) {
+        if (GameManager.GetInstance().levelUpgrade[id] >= 0 && GameManager.GetInstance().levelUpgrade[id] < 5) {
             ImageUpgradeNow.SetSprite(SpriteWeapon[id][GameManager.GetInstance().levelUpgrade[id]]);
             ImageUpgradeNext.SetSprite(SpriteWeapon[id][GameManager.GetInstance().levelUpgrade[id] + 1]);
 

@@ -239,6 +239,7 @@ namespace UnityEngine
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
+        public static Vector2 zero { get { return new Vector2(0, 0); } }
         public static Vector2 right { get { return new Vector2(1, 0); } }
         public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
@@ -459,7 +460,7 @@ namespace UnityEngine
 
         static void Physics()
         {
-            foreach (Rigidbody2D rb in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody2D>()).Where(rb => !rb.isKinematic).ToList())
+            foreach (Rigidbody2D rb in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody2D>()).ToList())
                 rb.transform.position += (Vector3)rb.velocity * Time.deltaTime;
             var colliders = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<CircleCollider2D>()).Where(c => c.enabled).ToList();
             var now = new HashSet<(CircleCollider2D, CircleCollider2D)>();

@@ -322,6 +322,14 @@ public class GameplayTests
         Transform hand = GameObject.Find("hand-tutorial").transform;
         Engine.Run(0.4f);
         Assert.NotEqual((0.2f, 0.5f), (bone.x, bone.y));
+        var thrown = new Spine.SkeletonData();
+        for (int i = 0; i < 20; i++) thrown.Bone(0, 0);
+        var body = new GameObject("body");
+        body.AddComponent<SkeletonAnimation>().skeletonData = thrown;
+        body.AddComponent<RandomBoneMovement>();
+        Engine.Step(0.001f);
+        // Each bone is thrown upward, so after 1 ms it stands above the 3.5e-6 that gravity alone takes.
+        Assert.All(body.GetComponent<SkeletonAnimation>().skeleton.bones, b => Assert.True(b.y > -0.0000036f));
         float halfway = hand.position.x;
         Assert.InRange(halfway, -1.9f, -0.1f);
         Engine.Run(0.45f);

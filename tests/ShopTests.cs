@@ -42,7 +42,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void UpgradesCostByLevelAndStopAtFive()
+    public void UpgradesOpenForOwnedWeaponsCostByLevelAndStopAtFive()
     {
         OpenShop(200000);
         World.Game.levelUpgrade[0] = 4;
@@ -60,6 +60,13 @@ public class ShopTests
         Assert.Equal(10, GameObject.Find("dialog-upgrade").transform.position.y);
         Engine.Step(0.01f);
         Assert.True(World.Shown("max-0") && !World.Shown("cost-coin-0"));
+        System.IO.TextWriter stderr = System.Console.Error, errors = new System.IO.StringWriter();
+        System.Console.SetError(errors);
+        World.Tap("content-item2");
+        World.Tap("Upgradebtn");
+        System.Console.SetError(stderr);
+        Assert.Equal("", errors.ToString());
+        Assert.Equal(10, GameObject.Find("dialog-upgrade").transform.position.y);
     }
 
     [Fact]
