@@ -194,7 +194,7 @@ public class Projectile : MonoBehaviour
 			switch (TypeOfBullet)
 			{
 				case 1:
-					// A katana shot sticks where it lands a platform: a kinematic body keeps its
+					// A katana shot sticks where it lands on a platform: a kinematic body keeps its
 					// velocity, so that is zeroed too.
 					GetComponent<Rigidbody2D>().isKinematic = true;
 					GetComponent<Rigidbody2D>().velocity = Vector2.zero;
