@@ -12,12 +12,12 @@ public class PlayerZedController : PlayerController
 	private readonly string[] AnimationName = { "dung im", "hit", "walk", "attack 1", "attack 2", "attack 3", "attack 4", "skill 1", "skill 2", "attack 5", "die", "Slide" };
 	private int go = -1;
 	private float distance;
-	private float distance1;
+	private float distanceBoom;
 	private bool isComplete = true;
 	private GameObject _target;
-	private GameObject _target1;
+	private GameObject _targetBoom;
 	private bool attack, skill1, skill2;
-	private int a;
+	private int comboStage;
 	public GameObject Effatk5Zed;
 	public GameObject Effskill1Zed;
 	public Transform AttackZed;
@@ -51,13 +51,13 @@ public class PlayerZedController : PlayerController
 		{
 			distance = Vector3.Distance(transform.position, _target.transform.position);
 		}
-		if (_target1 == null)
+		if (_targetBoom == null)
 		{
 			FindBoom();
 		}
 		else
 		{
-			distance1 = Vector3.Distance(transform.position, _target1.transform.position);
+			distanceBoom = Vector3.Distance(transform.position, _targetBoom.transform.position);
 		}
 		if (go == 1)
 		{
@@ -95,30 +95,30 @@ public class PlayerZedController : PlayerController
 		}
 		if (attack == true && skill1 == false && skill2 == false)
 		{
-			// Combo stage a is advanced by "chuyen" events. Stage 0 plays "attack 1", and stages 1
+			// comboStage is advanced by "chuyen" events. Stage 0 plays "attack 1", and stages 1
 			// to 4 play "attack 2", "attack 3", "attack 4" and "attack 5". A later stage starts
 			// only after another tap has set isComplete back to false.
-			if (a == 0 && chuyen == false)
+			if (comboStage == 0 && chuyen == false)
 			{
 				SetAnim(AnimationName[3], false);
 				isComplete = true;
 			}
-			else if (a == 1 && chuyen == true && isComplete == false)
+			else if (comboStage == 1 && chuyen == true && isComplete == false)
 			{
 				SetAnim(AnimationName[4], false);
 				isComplete = true;
 			}
-			else if (a == 2 && chuyen == true && isComplete == false)
+			else if (comboStage == 2 && chuyen == true && isComplete == false)
 			{
 				SetAnim(AnimationName[5], false);
 				isComplete = true;
 			}
-			else if (a == 3 && chuyen == true && isComplete == false)
+			else if (comboStage == 3 && chuyen == true && isComplete == false)
 			{
 				SetAnim(AnimationName[6], false);
 				isComplete = true;
 			}
-			else if (a == 4 && chuyen == true && isComplete == false )
+			else if (comboStage == 4 && chuyen == true && isComplete == false )
 			{
 				SetAnim(AnimationName[9], false);
 				isComplete = true;
@@ -191,7 +191,7 @@ public class PlayerZedController : PlayerController
 		skill1 = false;
 		skill2 = false;
 		isComplete = true;
-		a = 0;
+		comboStage = 0;
 	}
 
 	private void ActiveSkill(Spine.AnimationState state, int trackIndex, Spine.Event e)
@@ -219,7 +219,7 @@ public class PlayerZedController : PlayerController
 		}
 		else if (e.ToString() == "chuyen")
 		{
-			a++;
+			comboStage++;
 			chuyen = true;
 		}
 	}
@@ -248,10 +248,10 @@ public class PlayerZedController : PlayerController
 		{
 			if (GameManager.GetInstance().AllBoom[i])
 			{
-				distance1 = Vector3.Distance(transform.position, GameManager.GetInstance().AllBoom[i].transform.position);
-				if (distance1 < 2)
+				distanceBoom = Vector3.Distance(transform.position, GameManager.GetInstance().AllBoom[i].transform.position);
+				if (distanceBoom < 2)
 				{
-					_target1 = GameManager.GetInstance().AllBoom[i];
+					_targetBoom = GameManager.GetInstance().AllBoom[i];
 				}
 			}
 		}
@@ -265,7 +265,7 @@ public class PlayerZedController : PlayerController
 				distance = Vector3.Distance(transform.position, GameManager.GetInstance().AllEnemy[i].transform.position);
 				// The reach is 2.2 units and counts only enemies on the side the hero faces. An
 				// enemy at exactly the same X counts as being on the right.
-				if (distance < 4.4f / 2)
+				if (distance < 2.2f)
 				{
 					if (GameManager.GetInstance().AllEnemy[i].transform.position.x < transform.position.x && isright == false)
 					{
@@ -273,7 +273,7 @@ public class PlayerZedController : PlayerController
 						continue;
 					}
 				}
-				if (distance < 4.4f / 2)
+				if (distance < 2.2f)
 				{
 					if (GameManager.GetInstance().AllEnemy[i].transform.position.x >= transform.position.x && isright == true)
 					{
@@ -286,14 +286,14 @@ public class PlayerZedController : PlayerController
 		{
 			if (GameManager.GetInstance().AllBoom[j])
 			{
-				distance1 = Vector3.Distance(transform.position, GameManager.GetInstance().AllBoom[j].transform.position);
-				if (_target1 != null && distance1 < 4.4f / 2)
+				distanceBoom = Vector3.Distance(transform.position, GameManager.GetInstance().AllBoom[j].transform.position);
+				if (_targetBoom != null && distanceBoom < 2.2f)
 				{
 					if (GameManager.GetInstance().AllBoom[j].transform.position.x >= transform.position.x && isright == true)
 					{
-						// Tweens the chosen bomb _target1 to a fixed world point over one second.
+						// Tweens the chosen bomb _targetBoom to a fixed world point over one second.
 						// This happens only while facing right.
-						_target1.transform.DOMove(new Vector3(18.8f, 0.8f, 0), 1);
+						_targetBoom.transform.DOMove(new Vector3(18.8f, 0.8f, 0), 1);
 					}
 				}
 			}
@@ -319,19 +319,19 @@ public class PlayerZedController : PlayerController
 	{
 		if (isright == true)
 		{
-			GameObject skill2Etij = Instantiate(Effatk5Zed, AttackZed.transform.position, Quaternion.identity) as GameObject;
+			GameObject effAttack5 = Instantiate(Effatk5Zed, AttackZed.transform.position, Quaternion.identity) as GameObject;
 			// The effect is pushed with a force of 500 toward the facing side and mirrored to
 			// match. It is removed after 0.35 s.
-			skill2Etij.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 500);
-			skill2Etij.GetComponent<SkeletonAnimation>().skeleton.FlipX = false;
-			Destroy(skill2Etij, 0.35f);
+			effAttack5.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 500);
+			effAttack5.GetComponent<SkeletonAnimation>().skeleton.FlipX = false;
+			Destroy(effAttack5, 0.35f);
 		}
 		else
 		{
-			GameObject skill2Etij = Instantiate(Effatk5Zed, AttackZed.transform.position, Quaternion.identity) as GameObject;
-			skill2Etij.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 500);
-			skill2Etij.GetComponent<SkeletonAnimation>().skeleton.FlipX = true;
-			Destroy(skill2Etij, 0.35f);
+			GameObject effAttack5 = Instantiate(Effatk5Zed, AttackZed.transform.position, Quaternion.identity) as GameObject;
+			effAttack5.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 500);
+			effAttack5.GetComponent<SkeletonAnimation>().skeleton.FlipX = true;
+			Destroy(effAttack5, 0.35f);
 		}
 	}
 	void skill1Zed()
