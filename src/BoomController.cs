@@ -45,7 +45,7 @@ public class BoomController : MonoBehaviour
 
         // The effect is spawned at the bomb's position before the bomb is destroyed, so it
         // outlives the bomb for 0.8 seconds.
-        GameObject EffofBoom = Instantiate(EffOfBoom, transform.position, Quaternion.identity) as GameObject;
+        GameObject boomEffect = Instantiate(EffOfBoom, transform.position, Quaternion.identity) as GameObject;
 
         FindTarget();
         FindEnemy();
@@ -54,7 +54,7 @@ public class BoomController : MonoBehaviour
         // after still finds the same reference.
         Destroy(gameObject);
         GameManager.GetInstance().AllBoom.Remove(gameObject);
-        Destroy(EffofBoom, 0.8F);
+        Destroy(boomEffect, 0.8F);
     }
 
     void OnCollisionEnter2D(Collision2D other)
@@ -66,9 +66,9 @@ public class BoomController : MonoBehaviour
             // Boss contact always deals a flat 8000 and skips the radius checks, so nearby players
             // and enemies take no damage.
             other.gameObject.GetComponent<EnemyController>().Hit_Player(8000,false,0);
-            GameObject EffofBoom = Instantiate(EffOfBoom, transform.position, Quaternion.identity) as GameObject;
+            GameObject boomEffect = Instantiate(EffOfBoom, transform.position, Quaternion.identity) as GameObject;
 
-            Destroy(EffofBoom, 0.8F);
+            Destroy(boomEffect, 0.8F);
             // The short delay keeps the bomb for 0.1 seconds; a pending BoomExploder call is
             // dropped once the object is gone.
             Destroy(gameObject,0.1f);

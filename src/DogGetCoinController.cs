@@ -9,7 +9,7 @@ public class DogGetCoinController : MonoBehaviour
 {
     public GameObject Player;
     float distance;
-    float distance1;
+    float distanceCoin;
     bool isGetCoin;
     private GameObject _target;
     GameObject[] Coin;
@@ -97,7 +97,7 @@ public class DogGetCoinController : MonoBehaviour
         }
         else
         {
-            distance1 = Mathf.Abs(transform.position.x - _target.transform.position.x);
+            distanceCoin = Mathf.Abs(transform.position.x - _target.transform.position.x);
             isGetCoin = true;
             // Chasing a coin stops pacing, so pacing restarts once the target is gone.
             _tweenMove.Kill();
@@ -147,8 +147,8 @@ public class DogGetCoinController : MonoBehaviour
         Coin = GameObject.FindGameObjectsWithTag("Coin");
         for (int i = 0; i < Coin.Length; i++)
         {        
-            distance1 = Mathf.Abs(transform.position.x - Coin[i].transform.position.x);
-            if (distance1 < 10f)
+            distanceCoin = Mathf.Abs(transform.position.x - Coin[i].transform.position.x);
+            if (distanceCoin < 10f)
             {
                 _target = Coin[i];
                 
