@@ -129,9 +129,9 @@ public class MenuController : MonoBehaviour {
 			btnSound.transform.DOLocalMoveY(-1.8f ,0.25f).SetEase(Ease.Linear);
 			btnRank.transform.DOLocalMoveY(-2.7f ,0.25f).SetEase(Ease.Linear);
 		}else{
-			btnMusic.transform.DOLocalMoveY(-0 ,0.25f).SetEase(Ease.Linear);
-			btnSound.transform.DOLocalMoveY(-0 ,0.25f).SetEase(Ease.Linear);
-			btnRank.transform.DOLocalMoveY(-0 ,0.25f).SetEase(Ease.Linear);
+			btnMusic.transform.DOLocalMoveY(0 ,0.25f).SetEase(Ease.Linear);
+			btnSound.transform.DOLocalMoveY(0 ,0.25f).SetEase(Ease.Linear);
+			btnRank.transform.DOLocalMoveY(0 ,0.25f).SetEase(Ease.Linear);
 		}
 		settingClickCount ++;
 	}
